@@ -138,7 +138,7 @@ namespace UnityEngine
 		public static KeyCode key;
 
 		public static bool GetMouseButtonDown(int button) => button == 0 && leftDown;
-		public static bool GetMouseButton(int button) => button == 0 ? left || leftDown : button == 1 && right;
+		public static bool GetMouseButton(int button) => button == 1 && right;
 		public static bool GetKeyDown(KeyCode code) => code == key;
 		public static float GetAxis(string axisName) => axisName == "Mouse X" ? mouseX : 0;
 	}
