@@ -26,6 +26,9 @@ namespace UnityEngine
 
 		public static double Now => frameCount / (double)FramesPerSecond;
 
+		// Whether the clock has reached the time, allowing for rounding in the sums of seconds.
+		internal static bool Reached(double time) => Now >= time - 1e-6;
+
 		public static void Reset()
 		{
 			frameCount = 0;
@@ -63,7 +66,7 @@ namespace UnityEngine
 
 			Send("Update");
 			foreach (Routine routine in routines.ToList())
-				if (routines.Contains(routine) && routine.frame < frameCount && Now >= routine.until - 1e-6)
+				if (routines.Contains(routine) && routine.frame < frameCount && Reached(routine.until))
 					Step(routine);
 			GUI.label = null;
 			Send("OnGUI");

@@ -45,7 +45,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (playing && !looping && Engine.Now >= end - 1e-6)
+				if (playing && !looping && Engine.Reached(end))
 				{
 					playing = false;
 					Engine.Log(Name + " ended");
@@ -90,7 +90,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			if (lengths.TryGetValue(state, out float length) && Engine.Now >= since + length - 1e-6)
+			if (lengths.TryGetValue(state, out float length) && Engine.Reached(since + length))
 				state = "Default";
 			return new AnimatorStateInfo(state);
 		}
