@@ -30,6 +30,8 @@ public class Door : MonoBehaviour
 
 	void OnMouseDown()
 	{
+		// Turning the collider off lets only the first click start the ending.
+		boxCollider.enabled = false;
 		StartCoroutine(AmbiguousEnding());
 	}
 

@@ -50,10 +50,10 @@ public class HeldPhone : MonoBehaviour
 		{
 			if (codeCalls[i].PhoneNumber == calledNumber)
 			{
-				StartCall(codeCalls[i].PhoneCallAudio);
 				// Writes through the array index because CodeCall is a struct; a copy would lose
 				// the flag.
-				codeCalls[i].Called = true;
+				if (StartCall(codeCalls[i].PhoneCallAudio))
+					codeCalls[i].Called = true;
 				phoneInput.Clear();
 				return;
 			}
@@ -110,17 +110,18 @@ public class HeldPhone : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 
-	public void StartCall(AudioClip call)
+	public bool StartCall(AudioClip call)
 	{
 		// The call only plays with the radio volume at 0.9 or above; otherwise the digits are
-		// dropped.
+		// dropped and false is returned.
 		if (radio.Volume < 0.9f)
 		{
 			phoneInput.Clear();
-			return;
+			return false;
 		}
 
 		StartCoroutine(Call(call));
+		return true;
 	}
 
 	IEnumerator Call(AudioClip call)

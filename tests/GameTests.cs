@@ -182,6 +182,11 @@ public class GameTests
 	{
 		Answer();
 		HeldPhone handset = Get<HeldPhone>("Handset");
+		// Dialed with the radio down, a code call is not heard and stays to be made.
+		Play("drag VolumeKnob -3 10");
+		Dial(handset.codeCalls[0].PhoneNumber);
+		Play("wait 2", "drag VolumeKnob 3 10");
+		Assert.False(Plays("Handset", "CodeCall1"));
 		Dial(handset.codeCalls[1].PhoneNumber);
 		Play("wait 2");
 		Assert.True(Plays("Handset", "CodeCall2"));
