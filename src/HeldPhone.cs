@@ -65,8 +65,7 @@ public class HeldPhone : MonoBehaviour
 
 	public void AddNumberToCall(int num)
 	{
-		// Same as Add: appends the digit to the end.
-		phoneInput.Insert(phoneInput.Count, num);
+		phoneInput.Add(num);
 
 		// Numbers are 10 digits; the tenth digit triggers the check, which clears the input.
 		if (phoneInput.Count == 10)
